@@ -62,16 +62,16 @@ namespace KundenDBExport.BL
 
         public void Exportiere()
         {
-            // The precondition check runs on the bare file path, before it becomes a full
-            // connection string, because it uses File.Exists on it.
+            // The precondition check uses File.Exists on the bare file path, so the field keeps
+            // it and the full connection string is only built here.
             PrüfeVorbedingungen();
-            ErzeugeKomplettenConnectionString();
+            string kompletterConnectionString = ErzeugeKomplettenConnectionString();
 
             dateiSystemHelfer = new DateisystemHelfer(ausgabePfad);
             dateiSystemHelfer.ErzeugeVerzeichnisRelativZurBasis(KonstanteZeichenketten.OrdnerFürKunden);
             dateiSystemHelfer.ErzeugeVerzeichnisRelativZurBasis(KonstanteZeichenketten.OrdnerFürArbeitgeber);
 
-            using (KuDBDataContext context = new KuDBDataContext(connnectionString))
+            using (KuDBDataContext context = new KuDBDataContext(kompletterConnectionString))
             {
                 context.Connection.Open();
                 // The transaction is started but never committed or kept; only reads happen, and
@@ -168,9 +168,9 @@ namespace KundenDBExport.BL
             }
         }
 
-        private void ErzeugeKomplettenConnectionString()
+        private string ErzeugeKomplettenConnectionString()
         {
-            connnectionString = $"Data Source={connnectionString};Max Database Size={maximumDbSize}";
+            return $"Data Source={connnectionString};Max Database Size={maximumDbSize}";
         }
 
         /// <summary>

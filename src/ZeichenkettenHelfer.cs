@@ -7,8 +7,8 @@ namespace KundenDBExport.BL
         #region Methods
 
         /// <summary>
-        /// Reverses KonvertiereNachOhneSpitzeKlammern; an "&amp;amp;" in the input stays as it is
-        /// in both directions.
+        /// Reverses KonvertiereNachOhneSpitzeKlammern; "&amp;amp;" goes back last, so entities that
+        /// were in the XML before come back unchanged.
         /// </summary>
         internal string KonvertiereNachMitSpitzenKlammern(string xmlOhneSpitzeKlammern)
         {
@@ -18,6 +18,7 @@ namespace KundenDBExport.BL
             ergebnis = ErsetzeString(ergebnis, @"&quot;", "\"");
             ergebnis = ErsetzeString(ergebnis, @"&gt;", @">");
             ergebnis = ErsetzeString(ergebnis, @"&#x0A;&#x0D;", Environment.NewLine);
+            ergebnis = ErsetzeString(ergebnis, @"&amp;", @"&");
 
             return ergebnis;
         }
@@ -26,8 +27,10 @@ namespace KundenDBExport.BL
         {
             string ergebnis = xmlMitSpitzenKlammern;
 
-            // The newline is replaced first, because its replacement brings in "&" but no angle
-            // brackets or quotes, which the later steps would change.
+            // "&" is escaped first, so entities already in the XML survive the way back. The
+            // newline follows, because its replacement brings in "&" but no angle brackets or
+            // quotes, which the later steps would change.
+            ergebnis = ErsetzeString(ergebnis, @"&", @"&amp;");
             ergebnis = ErsetzeString(ergebnis, Environment.NewLine, @"&#x0A;&#x0D;");
             ergebnis = ErsetzeString(ergebnis, @">", @"&gt;");
             ergebnis = ErsetzeString(ergebnis, "\"", @"&quot;");

@@ -70,7 +70,8 @@ namespace KundenDBExport.Tests
         }
 
         /// <summary>
-        /// Der Partner aus dem Kundendatensatz: die Speicherdatei, ihr Wert als BiPRO-Dokument, darin der Partner.
+        /// Der Partner aus dem Kundendatensatz: der Wert der Speicherdatei ist das BiPRO-Dokument,
+        /// dessen Wert der Partner.
         /// </summary>
         internal XmlElement LesePartner(string kundenOrdner)
         {
@@ -78,8 +79,10 @@ namespace KundenDBExport.Tests
             speicherdatei.LoadXml(LeseGZip("Kunden", kundenOrdner, "Kundendatensatz.gz"));
             XmlDocument bipro = new XmlDocument();
             bipro.LoadXml(speicherdatei.DocumentElement.InnerText);
+            XmlDocument partner = new XmlDocument();
+            partner.LoadXml(bipro.DocumentElement.InnerText);
 
-            return (XmlElement)bipro.SelectSingleNode("/BiPRO/Partner");
+            return partner.DocumentElement;
         }
 
         public void Dispose()
