@@ -22,7 +22,7 @@ namespace KundenDBExport.BL
         private ZeichenkettenHelfer zeichenKettenHelfer = new ZeichenkettenHelfer();
         private XmlErzeuger xmlErzeuger = new XmlErzeuger();
 
-        private string connnectionString = string.Empty;
+        private string connectionString = string.Empty;
         private string maximumDbSize = string.Empty;
 
         private DatenBestücker datenBestücker = new DatenBestücker();
@@ -36,7 +36,7 @@ namespace KundenDBExport.BL
         /// </summary>
         public UoW(string ausPfad, string conString, int? maxDbSize)
         {
-            connnectionString = conString;
+            connectionString = conString;
             ausgabePfad = ausPfad;
 
             if (maxDbSize.HasValue)
@@ -121,11 +121,11 @@ namespace KundenDBExport.BL
         {
             string dateipfad = dateiSystemHelfer.KombinierePfade(pfadOhneDateinamen, KonstanteZeichenketten.DateiNameKundendatensatz + KonstanteZeichenketten.DateiEndungSpeicherdatei);
             string taaPartnerInhalt = datenBestücker.FülleTaaPartnerMitDaten(ku);
-            XmlDocument taaPartnerDoc = xmlErzeuger.ErzeugeBiPROAusSchablone(taaPartnerInhalt);
+            XmlDocument biproDoc = xmlErzeuger.ErzeugeBiPROAusSchablone(taaPartnerInhalt);
 
-            // The partner XML is turned into escaped text so it can go in as a value inside the
+            // The BiPRO XML is turned into escaped text so it can go in as a value inside the
             // save file template.
-            string innerXml = zeichenKettenHelfer.KonvertiereNachOhneSpitzeKlammern(taaPartnerDoc.InnerXml);
+            string innerXml = zeichenKettenHelfer.KonvertiereNachOhneSpitzeKlammern(biproDoc.InnerXml);
 
             XmlDocument speicherdateiDoc = xmlErzeuger.ErzeugeSpeicherdatei(innerXml);
             SchreibeGZipDatei(dateipfad, speicherdateiDoc.InnerXml);
@@ -156,21 +156,21 @@ namespace KundenDBExport.BL
                 throw new IOException(KonstanteZeichenketten.FehlerAusgabepfadFehlt);
             }
 
-            if (string.IsNullOrWhiteSpace(connnectionString))
+            if (string.IsNullOrWhiteSpace(connectionString))
             {
                 throw new IOException(KonstanteZeichenketten.FehlerConnectionStringFehlt);
             }
 
-            if (!File.Exists(connnectionString))
+            if (!File.Exists(connectionString))
             {
-                Trace.WriteLine($"Übergebener DBPfad {connnectionString}");
+                Trace.WriteLine($"Übergebener DBPfad {connectionString}");
                 throw new FileNotFoundException(KonstanteZeichenketten.FehlerDatenbankdateiFehlt);
             }
         }
 
         private string ErzeugeKomplettenConnectionString()
         {
-            return $"Data Source={connnectionString};Max Database Size={maximumDbSize}";
+            return $"Data Source={connectionString};Max Database Size={maximumDbSize}";
         }
 
         /// <summary>

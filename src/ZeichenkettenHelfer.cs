@@ -50,17 +50,17 @@ namespace KundenDBExport.BL
         /// </summary>
         internal string BereinigeDateiNamen(string dateiName)
         {
-            string aktDateiname = @"_";
+            string ersatzZeichen = @"_";
             string modDateiname = dateiName;
-            modDateiname = ErsetzeString(modDateiname, @"*", aktDateiname);
-            modDateiname = ErsetzeString(modDateiname, @"|", aktDateiname);
-            modDateiname = ErsetzeString(modDateiname, @"\", aktDateiname);
-            modDateiname = ErsetzeString(modDateiname, @":", aktDateiname);
-            modDateiname = ErsetzeString(modDateiname, @"""", aktDateiname);
-            modDateiname = ErsetzeString(modDateiname, @"<", aktDateiname);
-            modDateiname = ErsetzeString(modDateiname, @">", aktDateiname);
-            modDateiname = ErsetzeString(modDateiname, @"?", aktDateiname);
-            modDateiname = ErsetzeString(modDateiname, @"/", aktDateiname);
+            modDateiname = ErsetzeString(modDateiname, @"*", ersatzZeichen);
+            modDateiname = ErsetzeString(modDateiname, @"|", ersatzZeichen);
+            modDateiname = ErsetzeString(modDateiname, @"\", ersatzZeichen);
+            modDateiname = ErsetzeString(modDateiname, @":", ersatzZeichen);
+            modDateiname = ErsetzeString(modDateiname, @"""", ersatzZeichen);
+            modDateiname = ErsetzeString(modDateiname, @"<", ersatzZeichen);
+            modDateiname = ErsetzeString(modDateiname, @">", ersatzZeichen);
+            modDateiname = ErsetzeString(modDateiname, @"?", ersatzZeichen);
+            modDateiname = ErsetzeString(modDateiname, @"/", ersatzZeichen);
 
             return modDateiname;
         }
