@@ -26,7 +26,7 @@ namespace KundenDBExport.BL
         {
             bool ergebnis = false;
 
-            object sqlceInstallDir = HoleValueAusRegistry(RegistryHive.LocalMachine, RegistryView.Registry32, @"SOFTWARE\Wow6432Node\Microsoft\Microsoft SQL Server Compact Edition\v3.5", @"InstallDir");
+            object sqlceInstallDir = HoleValueAusRegistry(registryHive, registryView, @"SOFTWARE\Wow6432Node\Microsoft\Microsoft SQL Server Compact Edition\v3.5", @"InstallDir");
 
             if (sqlceInstallDir != null)
             {
@@ -77,9 +77,7 @@ namespace KundenDBExport.BL
         private static bool PrüfeObDotNet45Vorhanden()
         {
             bool ergebnis = false;
-            object regWert = null;
-
-            regWert = HoleValueAusRegistry(RegistryHive.LocalMachine, RegistryView.Registry32, @"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full\", @"Release");
+            object regWert = HoleValueAusRegistry(registryHive, registryView, @"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full\", @"Release");
 
             if (regWert != null)
             {

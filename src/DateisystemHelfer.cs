@@ -40,8 +40,7 @@ namespace KundenDBExport.BL
 
         internal void ErzeugeVerzeichnisRelativZurBasis(string relativerPfad)
         {
-            string[] pfadVerbinder = new string[] { zielBasisVerzeichnis.FullName, relativerPfad };
-            string zielPfad = KombinierePfade(pfadVerbinder);
+            string zielPfad = KombinierePfade(zielBasisVerzeichnis.FullName, relativerPfad);
 
             if (!Directory.Exists(zielPfad))
             {
